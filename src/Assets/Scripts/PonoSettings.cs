@@ -67,7 +67,7 @@ public class PonoSettings : MonoBehaviour
     }
 
     public void SaveSettings(){
-        PlayerPrefs.SetInt("UseHighGraphics", currentGraphicSettings);
+        PlayerPrefs.SetInt("GraphicsLevel", currentGraphicSettings);
         PlayerPrefs.SetFloat("SoundFXLevel", SoundFXLevel);
         PlayerPrefs.SetFloat("MusicLevel", MusicLevel);
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 
-public class CameraShakeSimpleScript : MonoBehaviour
+public class SimpleCameraShake : MonoBehaviour
 {
 
     bool isRunning = false;

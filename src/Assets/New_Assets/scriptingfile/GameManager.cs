@@ -344,7 +344,7 @@ public class TileGameManager : MonoBehaviour
                 TM.ChangeState(5);
                 TutorialCheckTile(0);
             }
-            if (P2Tiles.Count == 6)
+            else if (P2Tiles.Count == 6)
             {
                 TM.ChangeState(6);
                 TutorialCheckTile(2);
@@ -540,6 +540,7 @@ public class TileGameManager : MonoBehaviour
                 {
                     LoopCounter = P2Tiles.Count;
                     AiAction(TileToPlace);
+                    return;
                 }
                 SelectHand();
 
@@ -568,7 +569,7 @@ public class TileGameManager : MonoBehaviour
                 if (CurrTarget.GetComponent<TileLogic>().TileElement != -1)
                 {
                     AiAction(TileToPlace);
-                        
+                    return;
 
                     
                 }

@@ -217,7 +217,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None,
         O,
         P
     }

@@ -68,7 +68,6 @@ namespace UnityEngine
 
     public enum ForceMode
     {
-        Force,
         VelocityChange
     }
 
@@ -77,10 +76,10 @@ namespace UnityEngine
     {
         public Vector3 velocity;
 
-        // A force of mass 1 for one frame, or a change of velocity at once.
+        // The only mode the scripts use: a change of velocity at once.
         public void AddForce(Vector3 force, ForceMode mode)
         {
-            velocity += mode == ForceMode.VelocityChange ? force : force * Time.deltaTime;
+            velocity += force;
         }
     }
 

@@ -182,7 +182,7 @@ public static class Host
     // The inspector: the object's state and each component's public fields and properties.
     static void Show(GameObject target)
     {
-        Console.WriteLine($"{target.name} ({(target.activeSelf ? "active" : "inactive")}) at {target.transform.position}, scale {target.transform.localScale}, children {Format(target.transform.Cast<Transform>().ToList())}");
+        Console.WriteLine($"{target.name} ({(target.activeSelf ? "active" : "inactive")}, layer {target.layer}) at {target.transform.position}, scale {target.transform.localScale}, children {Format(target.transform.Cast<Transform>().ToList())}");
         foreach (Component component in target.GetComponents<Component>().Where(c => !(c is Transform)))
         {
             Console.WriteLine("  " + component.GetType().Name);

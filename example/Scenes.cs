@@ -90,7 +90,8 @@ public static class Scenes
                 tile.Element = element;
                 tile.StartPos = tileObject.transform.position;
                 tile.smoothTime = 10;
-                tile.IgnoremaskLayer = 2;
+                tile.CurrentmaskLayer = 1 << 0;
+                tile.IgnoremaskLayer = 1 << 2;
                 tile.GuideTile = guide;
                 Sound(tileObject, 0.2f);
                 tileObject.AddComponent<BoxCollider>().size = new Vector3(1.6f, 0.4f, 1.6f);
@@ -205,7 +206,6 @@ public static class Scenes
         creator.WaveSetTimer = 1;
         creator.WaveSetAmount = 3;
         Wave wave = Make("Wave", Hidden("Prefabs", creator.gameObject)).AddComponent<Wave>();
-        wave.CurrentWavePos = 40;
         wave.WaveSpeed = 0.2f;
         wave.WaveHeight = 2;
         wave.PercentageToStartWave = 30;

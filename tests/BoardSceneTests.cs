@@ -10,6 +10,8 @@ public class BoardSceneTests
     {
         PlayerPrefs.DeleteAll();
         Host.Start();
+        Assert.Equal((1f, 1f), (Play.Get<Slider>("SoundFX").value, Play.Get<Slider>("Music").value));
+        Assert.True(Play.Active("MusicMute/Sound"));
         Play.Run("call Settings ChangeGraphicSettings 2", "set SoundFX value 0.4", "call Settings ChangeAudioFXSettings", "set Music value 0", "call Settings ChangeMusicSettings");
         Assert.Equal(0.4f, Play.Get<AudioSource>("Tester").volume);
         Assert.True(Play.Active("MusicMute/Muted"));

@@ -11,8 +11,11 @@ public class TileGameTests
         Play.Run("call GameManager SetGameMode 0", "call MainMenu SetActive 0", "call GameManager changestate 0", "wait 4");
         Assert.Equal(7, Host.Find("P1Hand").transform.Cast<Transform>().Count(slot => slot.childCount == 1));
         Assert.Equal(7, Host.Find("P2Hand").transform.Cast<Transform>().Count(slot => slot.childCount == 1));
-        Play.Run("drag P2Hand/0/0 Board/1", "wait 1");
+        Play.Run("drag P2Hand/0/0 Board/1", "wait 1", "point P1Hand/0/0", "press");
         Assert.Equal(0, Play.Placed());
+        Assert.Equal(2, Host.Find("P1Hand/0/0").layer);
+        Play.Run("release");
+        Assert.Equal(0, Host.Find("P1Hand/0/0").layer);
         for (int move = 0; move < 13; move++)
         {
             Play.Run($"drag {(move % 2 == 0 ? "P1Hand" : "P2Hand")}/{move / 2}/0 Board/{move}", "wait 1", "drag P2Hand/6/0 Board/0", "wait 0.1");
@@ -39,6 +42,17 @@ public class TileGameTests
         Assert.Equal(1, game.CurrentState);
         Assert.Equal(2, Play.Placed());
         Assert.Equal(11, game.AvalableTiles.Count);
+    }
+
+    [Fact]
+    public void TheComputerTakesTheLastFreeArea()
+    {
+        TileGameManager game = Play.Deal(2);
+        // A board of two areas: Fire beside Fire gives Medium no advantage.
+        game.AvalableTiles.RemoveRange(2, 11);
+        Play.Run("drag P1Hand/0/0 Board/0", "wait 4");
+        Assert.Equal(2, Play.Placed());
+        Assert.Empty(game.AvalableTiles);
     }
 
     [Fact]

@@ -168,6 +168,8 @@ namespace UnityEngine
     {
         public static float Clamp01(float value) => Math.Clamp(value, 0f, 1f);
 
+        public static float Log(float value, float newBase) => (float)Math.Log(value, newBase);
+
         // Eases from "from" to "to" with zero slope at both ends.
         public static float SmoothStep(float from, float to, float t)
         {

@@ -26,7 +26,7 @@ namespace UnityEngine
 
         public static int GetInt(string key) => Values.TryGetValue(key, out string value) && int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out int number) ? number : 0;
 
-        public static float GetFloat(string key) => Values.TryGetValue(key, out string value) && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : 0;
+        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out string value) && float.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out float number) ? number : defaultValue;
 
         public static void SetInt(string key, int value) => Set(key, value.ToString(CultureInfo.InvariantCulture));
 

@@ -44,8 +44,8 @@ public class PonoSettings : MonoBehaviour
             this.useHighGraphics = true;
         }
 
-        SoundFXLevel = PlayerPrefs.GetFloat("SoundFXLevel");
-        MusicLevel = PlayerPrefs.GetFloat("MusicLevel");
+        SoundFXLevel = PlayerPrefs.GetFloat("SoundFXLevel", 1f);
+        MusicLevel = PlayerPrefs.GetFloat("MusicLevel", 1f);
 
         SoundFXSlider.value = SoundFXLevel;
         MusicSlider.value = MusicLevel;

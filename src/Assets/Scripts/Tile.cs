@@ -49,7 +49,7 @@ public class Tile : MonoBehaviour
             IsDragging = true;
             GetComponent<BoxCollider>().enabled = false;
             Camera.main.GetComponent<FocusLevelCamera>().AddNonPlayerTargets(gameObject);
-            gameObject.layer = (int)IgnoremaskLayer;
+            gameObject.layer = (int)Mathf.Log(IgnoremaskLayer.value, 2);
             IsHovering = false;
             }
     }
@@ -96,7 +96,7 @@ public class Tile : MonoBehaviour
             
             GetComponent<BoxCollider>().enabled = true;
             Camera.main.GetComponent<FocusLevelCamera>().RemoveTarget(this.gameObject);
-            gameObject.layer = (int)CurrentmaskLayer;
+            gameObject.layer = (int)Mathf.Log(CurrentmaskLayer.value, 2);
             }
             
             IsDragging = false;

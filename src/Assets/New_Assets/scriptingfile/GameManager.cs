@@ -505,7 +505,7 @@ public class TileGameManager : MonoBehaviour
 
     void CheckTilesAround()
     {
-        int Storedvalue1 = AvalableTiles.Count - 1;
+        int Storedvalue1 = AvalableTiles.Count;
         foreach (GameObject TileToPlace in AvalableTiles)
         {
             Storedvalue1--;

@@ -99,6 +99,7 @@ public class Wave : MonoBehaviour
     void WaveRefresh()
     {
         transform.position = Creator.StartArea.position;
+        CurrentWavePos = Vector3.Distance(transform.position, Creator.FinishArea.position);
         Creator.CurrentWaveAmount--;
         transform.LookAt(Creator.FinishArea);
         Hasntstopped = true;

@@ -23,8 +23,8 @@ public class TileGameManager : MonoBehaviour
     {
         PVP = 0,
         PVE_Easy=1,
-        PVP_Medium=2,
-        PVP_Hard=3,
+        PVE_Medium=2,
+        PVE_Hard=3,
         Tutorial=4
     }
 
@@ -46,7 +46,7 @@ public class TileGameManager : MonoBehaviour
     public TutorialManager TM;
     private int CheckTypeAmount;
     public int Amount;
-    private int numberque;
+    private int RandomIndex;
     private int LoopCounter;
     public int CurrentState;
     public int CurrentGameMode;
@@ -87,7 +87,7 @@ public class TileGameManager : MonoBehaviour
             
             DrawPhaseUI.SetActive(true);
             
-            if (CurrentGameMode == 4)
+            if (CurrentGameMode == (int)GameMode.Tutorial)
             {
                 MainMenuUI.SetActive(false);
             }
@@ -285,44 +285,44 @@ public class TileGameManager : MonoBehaviour
     {
         if (CurrentGameMode == (int)GameMode.PVE_Easy)
         {
-            int Storedvalue1 = P2Tiles.Count;
-            numberque = Random.RandomRange(0, P2Tiles.Count - 1);
+            int ItemsLeft = P2Tiles.Count;
+            RandomIndex = Random.RandomRange(0, P2Tiles.Count - 1);
 
             foreach (GameObject Target in P2Tiles)
             {
-                Storedvalue1--;
-                if (numberque - Storedvalue1 <= 0)
+                ItemsLeft--;
+                if (RandomIndex - ItemsLeft <= 0)
                 {
 
                     PlaceTile = Target;
                     Debug.Log("Placed Tile name " + PlaceTile.name);
                 }
             }
-            Storedvalue1 = AvalableTiles.Count - 1;
-            numberque = Random.RandomRange(0, AvalableTiles.Count - 1);
+            ItemsLeft = AvalableTiles.Count - 1;
+            RandomIndex = Random.RandomRange(0, AvalableTiles.Count - 1);
 
             foreach (GameObject TileToPlace in AvalableTiles)
             {
-                Debug.Log(TileToPlace.name + " number selected on logic tile = " + numberque);
-                if (numberque == Storedvalue1)
+                Debug.Log(TileToPlace.name + " number selected on logic tile = " + RandomIndex);
+                if (RandomIndex == ItemsLeft)
                 {
-                    PlaceTile.GetComponent<Tile>().GetComponent<Tile>().OnPlaceTile(TileToPlace);
+                    PlaceTile.GetComponent<Tile>().OnPlaceTile(TileToPlace);
                     Debug.Log("onPlaceTile " + PlaceTile.name);
                     P2Tiles.Remove(PlaceTile);
                     AvalableTiles.Remove(TileToPlace);
                     break;
                 }
-                Storedvalue1--;
+                ItemsLeft--;
             }
         }
-        if (CurrentGameMode == (int)GameMode.PVP_Medium)
+        if (CurrentGameMode == (int)GameMode.PVE_Medium)
         {
             CheckTypeAmount = 0;
             LoopCounter = P2Tiles.Count;
             SelectHand();
             CheckTilesAround();
         }
-        if (CurrentGameMode == (int)GameMode.PVP_Hard)
+        if (CurrentGameMode == (int)GameMode.PVE_Hard)
         {
             CheckTypeAmount = 0;
             LoopCounter = P2Tiles.Count;
@@ -423,9 +423,9 @@ public class TileGameManager : MonoBehaviour
                     GetComponent<AudioSource>().Play();
                 }
                 
-                changestate(1);
+                changestate((int)GameState.P1Turn);
 
-                CurrentState = 1;
+                CurrentState = (int)GameState.P1Turn;
             
         
     }
@@ -436,15 +436,15 @@ public class TileGameManager : MonoBehaviour
         yield return new WaitForSeconds(2);
         if (Player1Score < Player2Score)
         {
-            changestate(4);
+            changestate((int)GameState.P1Lose);
         }
         if (Player1Score > Player2Score)
         {
-            changestate(3);
+            changestate((int)GameState.P1Win);
         }
         if (Player1Score == Player2Score)
         {
-            changestate(5);
+            changestate((int)GameState.Draw);
         }
     }
     public void AddPoints(int Points)
@@ -459,7 +459,7 @@ public class TileGameManager : MonoBehaviour
             
             Player1Score += Points;
           
-            changestate(2);
+            changestate((int)GameState.P2Turn);
             tilesLeft--;
             if (AvalableTiles.Count == 0)
             {
@@ -475,7 +475,7 @@ public class TileGameManager : MonoBehaviour
             }
             Player2Score += Points;
             
-            changestate(1);
+            changestate((int)GameState.P1Turn);
             tilesLeft--;
             if (AvalableTiles.Count == 0)
             {
@@ -487,13 +487,13 @@ public class TileGameManager : MonoBehaviour
     {
         
                 LoopCounter--;
-                int Storedvalue1 = P2Tiles.Count;
-                numberque = Random.RandomRange(0, P2Tiles.Count - 1);
+                int ItemsLeft = P2Tiles.Count;
+                RandomIndex = Random.RandomRange(0, P2Tiles.Count - 1);
 
                 foreach (GameObject Target in P2Tiles)
                 {
-                    Storedvalue1--;
-                    if (numberque - Storedvalue1 <= 0)
+                    ItemsLeft--;
+                    if (RandomIndex - ItemsLeft <= 0)
                     {
 
                         PlaceTile = Target;
@@ -505,10 +505,10 @@ public class TileGameManager : MonoBehaviour
 
     void CheckTilesAround()
     {
-        int Storedvalue1 = AvalableTiles.Count;
+        int ItemsLeft = AvalableTiles.Count;
         foreach (GameObject TileToPlace in AvalableTiles)
         {
-            Storedvalue1--;
+            ItemsLeft--;
             
             foreach (GameObject CurrTarget in TileToPlace.GetComponent<TileLogic>().SurroundingTileAreas)
             {
@@ -534,7 +534,7 @@ public class TileGameManager : MonoBehaviour
 
                 }
             }
-            if (Storedvalue1 == 0)
+            if (ItemsLeft == 0)
             {
                 if (LoopCounter == P2Tiles.Count-1)
                 {
@@ -670,7 +670,7 @@ public class TileGameManager : MonoBehaviour
     void AiAction(GameObject CurrTile)
     {
         
-        PlaceTile.GetComponent<Tile>().GetComponent<Tile>().OnPlaceTile(CurrTile);
+        PlaceTile.GetComponent<Tile>().OnPlaceTile(CurrTile);
         Debug.Log("onPlaceTile " + PlaceTile.name);
         P2Tiles.Remove(PlaceTile);
         AvalableTiles.Remove(CurrTile);

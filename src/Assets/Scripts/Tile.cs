@@ -148,11 +148,11 @@ public class Tile : MonoBehaviour
         }
     }
 
-    public void OnPlaceTile(GameObject LG){
-        StartCoroutine(OnPlaceTileSequence(LG));
+    public void OnPlaceTile(GameObject Area){
+        StartCoroutine(OnPlaceTileSequence(Area));
     }
 
-    IEnumerator OnPlaceTileSequence(GameObject ng){
+    IEnumerator OnPlaceTileSequence(GameObject Area){
 
         StartPos += new Vector3(0,0.1f,0);
         yield return new WaitForSeconds(1f);
@@ -160,7 +160,7 @@ public class Tile : MonoBehaviour
         StartPos = Camera.main.GetComponent<FocusLevelCamera>().PlayerPoint.transform.position + new Vector3(0,0.5f,0);
         yield return new WaitForSeconds(1f);
 
-        StartPos = ng.gameObject.transform.position + new Vector3(0,0.5f,0);
+        StartPos = Area.transform.position + new Vector3(0,0.5f,0);
         GuideTile.SetActive(true);
         GuideTile.transform.position = ToMoveTo;
         GuideTile.transform.rotation = ToRotateTo;
@@ -168,11 +168,11 @@ public class Tile : MonoBehaviour
         yield return new WaitForSeconds(0.25f);
         GuideTile.SetActive(false);
 
-         StartPos = ng.gameObject.transform.position;
-            ToRotateTo = ng.gameObject.transform.rotation;
-            ng.GetComponent<TileLogic>().PlacedTile = this;
-            ng.GetComponent<TileLogic>().OnPlacedTile(Element);
-            transform.SetParent(ng.gameObject.transform);
+         StartPos = Area.transform.position;
+            ToRotateTo = Area.transform.rotation;
+            Area.GetComponent<TileLogic>().PlacedTile = this;
+            Area.GetComponent<TileLogic>().OnPlacedTile(Element);
+            transform.SetParent(Area.transform);
             IsPlaced = true;
             GM.LockPlayer = true;
             Audio.pitch = ConstantPitch - 0.3f;

@@ -30,8 +30,6 @@ public class FocusLevelCamera : MonoBehaviour
         targets.Add(PlayerPoint);
         targets.Add(this.gameObject);
         targets.TrimExcess();
-
-        var t = targets.Count;
     }
 
     public void AddTarget(GameObject Target)

@@ -61,16 +61,16 @@ public class TileLogic : MonoBehaviour
         
     }
     
-    IEnumerator CalculateTypeAdvantage(Tile trans)
+    IEnumerator CalculateTypeAdvantage(Tile JoinedTile)
     {
-        int JoinedElement=trans.Element;
+        int JoinedElement=JoinedTile.Element;
         if (TileElement == 0)              //red
         {
 
             if (JoinedElement == 0)            //red
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
             }
             if (JoinedElement == 1)            //blue
             {
@@ -112,7 +112,7 @@ public class TileLogic : MonoBehaviour
             if (JoinedElement == 1)            //blue
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
             }
             if (JoinedElement == 2)            //green
             {
@@ -152,7 +152,7 @@ public class TileLogic : MonoBehaviour
             if (JoinedElement == 2)            //green
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
             }
             if (JoinedElement == 3)            //yellow
             {
@@ -191,7 +191,7 @@ public class TileLogic : MonoBehaviour
             if (JoinedElement == 3)            //yellow
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
             }
             if (JoinedElement == 4)            //midnight blue
             {
@@ -230,7 +230,7 @@ public class TileLogic : MonoBehaviour
             if (JoinedElement == 4)            //midnight blue
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
                 comboCounter++;
             }
             if (JoinedElement == 5)            //gray
@@ -270,7 +270,7 @@ public class TileLogic : MonoBehaviour
             if (JoinedElement == 5)            //gray
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
             }
             if (JoinedElement == 6)            //white
             {
@@ -308,17 +308,17 @@ public class TileLogic : MonoBehaviour
             if (JoinedElement == 6)            //white
             {
                 TotalPoints += 0;
-                StartCoroutine(SpecialInteraction(trans, PlacedTile));
+                StartCoroutine(SpecialInteraction(JoinedTile, PlacedTile));
             }
         }
 
        
 
     
-        trans.StartPos += new Vector3(0, 0.05f, 0);
+        JoinedTile.StartPos += new Vector3(0, 0.05f, 0);
         PlacedTile.StartPos += new Vector3(0, 0.1f, 0);
         yield return new WaitForSeconds(0.5f);
-        trans.StartPos += new Vector3(0, -0.05f, 0);
+        JoinedTile.StartPos += new Vector3(0, -0.05f, 0);
         PlacedTile.StartPos += new Vector3(0, -0.1f, 0);
 
     }

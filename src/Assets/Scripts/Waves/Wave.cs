@@ -105,7 +105,7 @@ public class Wave : MonoBehaviour
         Hasntstopped = true;
         IsGrowing = true;
         BarrelOBJ.transform.GetChild(0).gameObject.SetActive(false);
-        foreach (Transform particles in BarrelOBJ.gameObject.transform.GetChild(1))
+        foreach (Transform particles in BarrelOBJ.transform.GetChild(1))
         {
             if (particles.GetComponent<ParticleSystem>() != null)
             {
@@ -126,7 +126,7 @@ public class Wave : MonoBehaviour
         {
             BarrelTimer = BarrelTime;
             BarrelOBJ.transform.GetChild(0).gameObject.SetActive(true);
-            foreach (Transform particles in BarrelOBJ.gameObject.transform.GetChild(1))
+            foreach (Transform particles in BarrelOBJ.transform.GetChild(1))
             {
                 if (particles.GetComponent<ParticleSystem>() != null)
                 {
@@ -153,7 +153,7 @@ public class Wave : MonoBehaviour
             else
             {
                 BarrelOBJ.transform.GetChild(0).gameObject.SetActive(false);
-                foreach (Transform particles in BarrelOBJ.gameObject.transform.GetChild(1))
+                foreach (Transform particles in BarrelOBJ.transform.GetChild(1))
                 {
                     if (particles.GetComponent<ParticleSystem>() != null)
                     {

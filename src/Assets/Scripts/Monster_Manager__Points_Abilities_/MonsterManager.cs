@@ -110,7 +110,7 @@ public class MonsterManager : MonoBehaviour
         IsMovable = true;
         GetFX();
 
-        NewState = 0;
+        NewState = (int)EnvironmentalState.Walking;
     }
 
     public void GetFX()

@@ -582,9 +582,9 @@ public class TileGameManager : MonoBehaviour
 
     void AiCalculateTypeAdvantage(int Element)
     {
-        int Element1 = PlaceTile.GetComponent<Tile>().Element;
+        int PlaceTileElement = PlaceTile.GetComponent<Tile>().Element;
         int Amount = 0;
-        if (Element1 == 0)          //red
+        if (PlaceTileElement == 0)          //red
         {
             if (Element == 2)       //green
             {
@@ -595,7 +595,7 @@ public class TileGameManager : MonoBehaviour
                 Amount++;
             }
         }
-        if (Element1 == 1)          //blue
+        if (PlaceTileElement == 1)          //blue
         {
             if (Element == 0)       //red
             {
@@ -610,7 +610,7 @@ public class TileGameManager : MonoBehaviour
                 Amount++;
             }
         }
-        if (Element1 == 2)          //green
+        if (PlaceTileElement == 2)          //green
         {
             if (Element == 1)       //blue
             {
@@ -622,7 +622,7 @@ public class TileGameManager : MonoBehaviour
             }
 
         }
-        if (Element1 == 3)          //yellow
+        if (PlaceTileElement == 3)          //yellow
         {
             if (Element == 1)       //blue
             {
@@ -633,7 +633,7 @@ public class TileGameManager : MonoBehaviour
                 Amount++;
             }
         }
-        if (Element1 == 4)          //midnightblue
+        if (PlaceTileElement == 4)          //midnightblue
         {
             if (Element == 2)       //green
             {
@@ -644,7 +644,7 @@ public class TileGameManager : MonoBehaviour
                 Amount++;
             }
         }
-        if (Element1 == 5)          //gray
+        if (PlaceTileElement == 5)          //gray
         {
             if (Element == 0)       //red
             {
@@ -655,7 +655,7 @@ public class TileGameManager : MonoBehaviour
                 Amount++;
             }
         }
-        if (Element1 == 6)          //white
+        if (PlaceTileElement == 6)          //white
         {
             if (Element == 5)       //gray
             {

@@ -49,9 +49,9 @@ public class SimpleCameraShake : MonoBehaviour
         while (duration > 0.02f)
         {
             counter += 1;
-            var a = Random.Range(-0.5f, 0.5f) * (amount / counter);
-            var b = Random.Range(-0.5f, 0.5f) * (amount / counter);
-            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(transform.localPosition.x + a, transform.localPosition.y, transform.position.z + b), 0.5f);
+            var offsetX = Random.Range(-0.5f, 0.5f) * (amount / counter);
+            var offsetZ = Random.Range(-0.5f, 0.5f) * (amount / counter);
+            transform.localPosition = Vector3.Lerp(transform.localPosition, new Vector3(transform.localPosition.x + offsetX, transform.localPosition.y, transform.position.z + offsetZ), 0.5f);
             duration -= Time.deltaTime;
             yield return duration;
         }
